@@ -1,0 +1,21 @@
+// Small replacement of the I2 Localization asset's term lookup (not I2): English texts from Localization.csv.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace I2.Loc
+{
+    public static class ScriptLocalization
+    {
+        static Dictionary<string, string> english;
+
+        /// <summary>The English text of Term, read once from Localization.csv beside the program (Term,English rows); null for a term it doesn't hold.</summary>
+        public static string Get(string Term)
+        {
+            english ??= File.ReadLines(Path.Combine(AppContext.BaseDirectory, "Localization.csv")).Skip(1)
+                .Select(line => line.Split(',', 2)).Where(cells => cells.Length == 2).ToDictionary(cells => cells[0], cells => cells[1]);
+            return Term != null && english.TryGetValue(Term, out var text) ? text : null;
+        }
+    }
+}
