@@ -10,7 +10,7 @@ namespace I2.Loc
     {
         static Dictionary<string, string> english;
 
-        /// <summary>The English text of Term, read once from Localization.csv beside the program (Term,English rows); null for a term it doesn't hold.</summary>
+        // Localization.csv beside the program is read once; a term it doesn't hold gives null.
         public static string Get(string Term)
         {
             english ??= File.ReadLines(Path.Combine(AppContext.BaseDirectory, "Localization.csv")).Skip(1)

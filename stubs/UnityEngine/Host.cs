@@ -14,7 +14,7 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public IEnumerator routine;
-            public float due, rate = -1;
+            public float due, rate;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -22,7 +22,7 @@ namespace UnityEngine
         static readonly List<(Object obj, float due)> doomed = new List<(Object, float)>();
         static double clock;
 
-        /// <summary>Runs frames of frameTime for the given seconds: Start, contacts, Update, timers and coroutines, then due Destroys.</summary>
+        // Each frame: Start, contacts, Update, due timers and coroutines, then due Destroys.
         public static void Run(float seconds, float frameTime = 0.02f)
         {
             for (int i = (int)Math.Round(seconds / frameTime); i > 0; i--)
@@ -51,7 +51,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Clears the scene, timers and clock, as between tests.</summary>
         public static void Reset()
         {
             objects.Clear();

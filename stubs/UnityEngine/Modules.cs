@@ -27,7 +27,7 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public string name { get; internal set; }
+        public string name;
     }
 
     // Scenes are not written: the host builds what a scene holds after loading it.
@@ -35,7 +35,6 @@ namespace UnityEngine.SceneManagement
     {
         static string active = "";
 
-        /// <summary>Destroys the current scene's objects and makes the named scene the active one.</summary>
         public static void LoadScene(string sceneName)
         {
             foreach (var o in Host.objects.ToArray()) Object.Destroy(o);

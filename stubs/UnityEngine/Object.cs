@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
+#pragma warning disable CS0660, CS0661
     public class Object
     {
         public string name { get; set; }
@@ -14,8 +15,6 @@ namespace UnityEngine
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b) => a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override bool Equals(object other) => other is Object o ? this == o : other is null && this == null;
-        public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj, t);
         public static T[] FindObjectsOfType<T>() where T : Object => Host.Live<T>();
@@ -40,7 +39,7 @@ namespace UnityEngine
         internal bool started;
 
         internal override void Tick() => Host.Send(this, "Update", null);
-        public void Invoke(string methodName, float time) => Host.timers.Add(new Host.Timer { owner = this, method = methodName, due = Time.time + time });
+        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.timers.Add(new Host.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
         public void CancelInvoke() => Host.timers.RemoveAll(t => t.owner == (object)this && t.method != null);
         public void CancelInvoke(string methodName) => Host.timers.RemoveAll(t => t.owner == (object)this && t.method == methodName);
@@ -78,9 +77,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public void SendMessage(string methodName, SendMessageOptions options)
+        public void SendMessage(string methodName, SendMessageOptions options) => Send(methodName, null);
+
+        internal void Send(string methodName, object arg)
         {
-            foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray()) Host.Send(behaviour, methodName, null);
+            foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray()) Host.Send(behaviour, methodName, arg);
         }
 
         public static GameObject FindGameObjectWithTag(string tag) => Host.objects.FirstOrDefault(o => o.tag == tag);
@@ -107,7 +108,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public readonly Type type;

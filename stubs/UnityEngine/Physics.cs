@@ -15,22 +15,19 @@ namespace UnityEngine
 
     public sealed class Collision
     {
-        public Transform transform { get; internal set; }
+        public Transform transform;
     }
 
     public struct RaycastHit
     {
-        public Transform transform { get; internal set; }
+        public Transform transform;
     }
 
     public struct LayerMask
     {
-        static readonly Dictionary<string, int> layers = new Dictionary<string, int>
-        {
-            ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5
-        };
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int> { ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5 };
 
-        /// <summary>Unity's built-in layers; each other name gets the next free user layer, from 8.</summary>
+        // Other names get the next free user layer.
         public static int NameToLayer(string layerName) => layers.TryGetValue(layerName, out var l) ? l : layers[layerName] = Math.Max(7, layers.Values.Max()) + 1;
     }
 
@@ -38,7 +35,7 @@ namespace UnityEngine
     {
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        /// <summary>The nearest collider along the ray within maxDistance; one that holds the origin isn't hit.</summary>
+        // A collider that holds the origin isn't hit.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
@@ -74,28 +71,16 @@ namespace UnityEngine
             }
             foreach (var (a, b) in now.Except(touching))
             {
-                if (a.isTrigger || b.isTrigger)
-                {
-                    Tell(a, "OnTriggerEnter", b);
-                    Tell(b, "OnTriggerEnter", a);
-                }
-                else
-                {
-                    Tell(a, "OnCollisionEnter", new Collision { transform = b.transform });
-                    Tell(b, "OnCollisionEnter", new Collision { transform = a.transform });
-                }
+                bool trigger = a.isTrigger || b.isTrigger;
+                a.gameObject.Send(trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? b : new Collision { transform = b.transform });
+                b.gameObject.Send(trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? a : new Collision { transform = a.transform });
             }
             foreach (var (a, b) in touching.Except(now).Where(p => (p.Item1.isTrigger || p.Item2.isTrigger) && p.Item1 != null && p.Item2 != null))
             {
-                Tell(a, "OnTriggerExit", b);
-                Tell(b, "OnTriggerExit", a);
+                a.gameObject.Send("OnTriggerExit", b);
+                b.gameObject.Send("OnTriggerExit", a);
             }
             touching = now;
-        }
-
-        static void Tell(Collider to, string message, object arg)
-        {
-            foreach (var b in to.gameObject.components.OfType<MonoBehaviour>().ToArray()) Host.Send(b, message, arg);
         }
     }
 }
