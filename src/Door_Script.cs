@@ -47,9 +47,7 @@ public class Door_Script : MonoBehaviour {
             // Start snaps the door to its end pose without sound or animation.
             animTimer = 1;
 
-            newRotation = doorTransform.localEulerAngles;
-            newRotation.y = animCurve.Evaluate(animTimer) * doorRotation;
-            doorTransform.localEulerAngles = newRotation;
+            OpenDoorAnimation();
         }
         else if (doorState == DoorState.closed)
         {
@@ -152,7 +150,7 @@ public class Door_Script : MonoBehaviour {
 
         if (doorState == DoorState.opened)
         {
-            animTimer += Time.deltaTime * doorSpeed;
+            animTimer += 0.03f * doorSpeed;
             // Clamped so the curve is never sampled past its end.
             if (animTimer >= 1f)
             {
@@ -173,7 +171,7 @@ public class Door_Script : MonoBehaviour {
 
         else if (doorState == DoorState.closed)
         {
-            animTimer -= Time.deltaTime * doorSpeed;
+            animTimer -= 0.03f * doorSpeed;
             if (animTimer <= 0f)
             {
                 animTimer = 0f;

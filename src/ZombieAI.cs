@@ -187,6 +187,7 @@ public class ZombieAI : MonoBehaviour
                 // Retargets the player 25 times a second while chasing.
                 InvokeRepeating("UpdateFollow", 0, 0.04F);
                 following = true;
+                CancelInvoke("CreateAudio");
                 CreateAudio();
             }
 
@@ -200,7 +201,7 @@ public class ZombieAI : MonoBehaviour
             if (!followForever)
             {
                 // Gives up after a random timeFollowing.x–y seconds, 5–10 by default.
-                InvokeRepeating("TimerLoose", Random.Range(timeFollowing.x, timeFollowing.y), Random.Range(timeFollowing.x, timeFollowing.y));
+                Invoke("TimerLoose", Random.Range(timeFollowing.x, timeFollowing.y));
             }
 
             // Within 1 unit of the camera it attacks; killed then stops CheckView from acting

@@ -46,7 +46,13 @@ public class ZombieTests : SceneTest
         Assert.Equal((2f, 2f, true), (agent.speed, animation["walk"].speed, animation.IsPlaying("walk")));
         player.transform.position = new Vector3(0, 0, -40);
         Host.Run(3.5f);
-        Assert.Equal(forever, zombie.transform.position.z < -5);
+        Assert.Equal((forever, true), (zombie.transform.position.z < -5, Object.FindObjectsOfType<AudioSource>().Length < 2));
+        var wall = Make("", zombie.transform.position + new Vector3(0, 0, -2)).AddComponent<Collider>();
+        player.transform.position = zombie.transform.position + new Vector3(0, 0, -4);
+        Host.Run(1.5f);
+        Object.Destroy(wall);
+        Host.Run(0.2f);
+        Assert.Equal(2f, agent.speed);
     }
 
     [Fact]
