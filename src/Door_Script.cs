@@ -95,9 +95,9 @@ public class Door_Script : MonoBehaviour {
 
             // Cancel first so only one animation loop runs; reversing mid-swing continues from the
             // current animTimer.
-            base.CancelInvoke("OpenDoorAnimation");
+            CancelInvoke("OpenDoorAnimation");
             doorState = DoorState.closed;
-            base.InvokeRepeating("OpenDoorAnimation", 0f, 0.03f);
+            InvokeRepeating("OpenDoorAnimation", 0f, 0.03f);
         }
         else if (doorState == DoorState.closed)
         {
@@ -105,9 +105,9 @@ public class Door_Script : MonoBehaviour {
             audio.Play();
             Destroy(audioSource, audio.clip.length);
 
-            base.CancelInvoke("OpenDoorAnimation");
+            CancelInvoke("OpenDoorAnimation");
             doorState = DoorState.opened;
-            base.InvokeRepeating("OpenDoorAnimation", 0f, 0.03f);
+            InvokeRepeating("OpenDoorAnimation", 0f, 0.03f);
         }
         else if (doorState == DoorState.Load && hasKey)
         {
@@ -155,7 +155,7 @@ public class Door_Script : MonoBehaviour {
             if (animTimer >= 1f)
             {
                 animTimer = 1f;
-                base.CancelInvoke("OpenDoorAnimation");
+                CancelInvoke("OpenDoorAnimation");
             }
             if (!slide)
             {
@@ -175,7 +175,7 @@ public class Door_Script : MonoBehaviour {
             if (animTimer <= 0f)
             {
                 animTimer = 0f;
-                base.CancelInvoke("OpenDoorAnimation");
+                CancelInvoke("OpenDoorAnimation");
             }
             if (!slide)
             {
