@@ -79,7 +79,7 @@ public class ZombieAI : MonoBehaviour
 
     void CreateAudio()
     {
-        AudioClip audioToPlay = new AudioClip();
+        AudioClip audioToPlay = null;
 
         if (!following)
         {
