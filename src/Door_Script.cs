@@ -134,9 +134,6 @@ public class Door_Script : MonoBehaviour {
         Vector3 newRotation;
 
 
-        //Stores new position/rotation values
-        newRotation = new Vector3();
-
         // Swing doors animate local euler y; sliding doors reuse the vector for local position z.
         if (!slide)
         {
